@@ -480,6 +480,8 @@ public class ObjectMaker : MonoBehaviour {
 				ApplyColor(i, colorRed, colorGreen, colorBlue);
 			}
 		}
+
+		ShowSlidersForSelectedButton();
 	}
 
 	/// <summary>
@@ -536,6 +538,9 @@ public class ObjectMaker : MonoBehaviour {
 
 				ApplyObjectPartValues(i);
 			}
+
+			// The shown sliders take the loaded values, so the next Update keeps them.
+			ShowSlidersForSelectedButton();
 		}
 	}
 

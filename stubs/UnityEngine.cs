@@ -460,7 +460,7 @@ namespace UnityEngine
         public void SetTexture(string property, Texture texture) => properties[property] = texture;
         public Color GetColor(string property) => properties.TryGetValue(property, out object v) ? (Color)v : default;
         public Vector4 GetVector(string property) => properties.TryGetValue(property, out object v) ? (Vector4)v : default;
-        public override string ToString() => string.Join(" ", properties.Select(p => p.Key + " " + p.Value));
+        public override string ToString() => string.Join(" ", properties.Select(p => p.Key + " " + p.Value).Prepend(name));
     }
 
     public class Renderer : Component
