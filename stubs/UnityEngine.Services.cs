@@ -36,10 +36,7 @@ namespace UnityEngine.Networking
         }
     }
 
-    public class AsyncOperation
-    {
-        public bool isDone => true;
-    }
+    public class AsyncOperation { }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
@@ -49,7 +46,6 @@ namespace UnityEngine.Networking
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get; private set; }
         public string error { get; private set; }
-        public long responseCode { get; private set; }
 
         public static UnityWebRequest Post(string uri, List<IMultipartFormSection> multipartFormSections)
         {
@@ -66,9 +62,8 @@ namespace UnityEngine.Networking
             {
                 using var client = new HttpClient();
                 HttpResponseMessage response = client.Send(request);
-                responseCode = (long)response.StatusCode;
-                isHttpError = responseCode >= 400;
-                error = isHttpError ? "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase : null;
+                isHttpError = (int)response.StatusCode >= 400;
+                error = isHttpError ? "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase : null;
             }
             catch (HttpRequestException e)
             {

@@ -96,11 +96,11 @@ namespace UnityEngine
         /// <summary>Copies the object with its children and components; the copy is awoken if active.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = GameObject.CopyTree((original as GameObject) ?? (original as Component).gameObject);
+            GameObject copy = GameObject.CopyTree(original as GameObject);
             copy.name += "(Clone)";
             copy.transform.localPosition = position;
             if (copy.activeSelf) Host.Wake(copy);
-            return original is GameObject ? copy as T : copy.components.Find(c => c.GetType() == original.GetType()) as T;
+            return copy as T;
         }
     }
 
@@ -210,7 +210,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 position => parent == null ? localPosition : parent.position + localPosition;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent)
