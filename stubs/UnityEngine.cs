@@ -52,12 +52,15 @@ namespace UnityEngine
         internal static void Wake(GameObject go)
         {
             foreach (var b in go.components.OfType<MonoBehaviour>().ToList())
-            {
-                if (!b.awoken && b) { b.awoken = true; Call(b, "Awake"); }
-                if (b.enabled && b) Call(b, "OnEnable");
-            }
+                Wake(b);
             foreach (var child in go.transform.children.ToList())
                 if (child.gameObject.activeSelf && child) Wake(child.gameObject);
+        }
+
+        internal static void Wake(MonoBehaviour b)
+        {
+            if (!b.awoken && b) { b.awoken = true; Call(b, "Awake"); }
+            if (b.enabled && b) Call(b, "OnEnable");
         }
     }
 
@@ -138,11 +141,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type);
             Attach(c);
             if (activeInHierarchy && c is MonoBehaviour b)
-            {
-                b.awoken = true;
-                Host.Call(b, "Awake");
-                if (b.enabled && b) Host.Call(b, "OnEnable");
-            }
+                Host.Wake(b);
             return c;
         }
 
