@@ -57,9 +57,9 @@ public class LocalizationManager : Singleton<LocalizationManager>
         if (textData == null && commonLocalizationData != null)
         {
             textData = GetTextDataFromDataObject(key, commonLocalizationData.textData);
-            // Reached only when the key was missing from the language data, and the key must then
-            // exist in the common data.
-            if (textData.fontType == LocalizationTextData.FontType.FontNormal)
+            // Reached only when the key was missing from the language data; a key missing from the
+            // common data too takes the normal font.
+            if (textData == null || textData.fontType == LocalizationTextData.FontType.FontNormal)
             {
                 return commonLocalizationData.commonFont;
             }
@@ -70,9 +70,9 @@ public class LocalizationManager : Singleton<LocalizationManager>
         }
         else
         {
-            // When the key is missing everywhere, or the common data is absent, textData is null
-            // here.
-            if (textData.fontType == LocalizationTextData.FontType.FontNormal)
+            // When the key is missing and the common data is absent, textData is null here and the
+            // normal font is used.
+            if (textData == null || textData.fontType == LocalizationTextData.FontType.FontNormal)
             {
                 return localizationData.commonFont;
             }

@@ -27,7 +27,8 @@ public abstract class MonoBehaviourSingleton<T> : MonoBehaviour where T : Compon
 
     protected virtual void Awake()
     {
-        if (instance == null)
+        // Instance may already have found this object before its own Awake ran.
+        if (instance == null || instance == this)
         {
             instance = this as T;
             DontDestroyOnLoad(gameObject);

@@ -469,10 +469,10 @@ public class ObjectMaker : MonoBehaviour {
                 }
 			}
 
-			// Random.value can return 1, which floors to colors.Length and is out of range here.
-			Color colorRed = colors[(int)Mathf.Floor(value.sliderValues[(int)SliderType.Color1] * colors.Length)];
-			Color colorGreen = colors[(int)Mathf.Floor(value.sliderValues[(int)SliderType.Color2] * colors.Length)];
-			Color colorBlue = colors[(int)Mathf.Floor(value.sliderValues[(int)SliderType.Color3] * colors.Length)];
+			// Random.value can return 1, which floors to colors.Length, so the index is capped.
+			Color colorRed = colors[Mathf.Min((int)Mathf.Floor(value.sliderValues[(int)SliderType.Color1] * colors.Length), colors.Length - 1)];
+			Color colorGreen = colors[Mathf.Min((int)Mathf.Floor(value.sliderValues[(int)SliderType.Color2] * colors.Length), colors.Length - 1)];
+			Color colorBlue = colors[Mathf.Min((int)Mathf.Floor(value.sliderValues[(int)SliderType.Color3] * colors.Length), colors.Length - 1)];
 
 			// Parts with their own colour group keep it; their slider values are still overwritten
 			// above.

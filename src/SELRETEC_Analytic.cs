@@ -39,7 +39,7 @@ public class SELRETECAnalytics: Singleton<SELRETECAnalytics> {
 			formData.Add(new MultipartFormDataSection("AppID", m_UserData.appID));
 			formData.Add(new MultipartFormDataSection("AppVersion", m_UserData.appVersion));
 
-			string url="http://selretec.example/selretec/analytics_userdata.php";
+			string url="https://selretec.example/selretec/analytics_userdata.php";
 
 			UnityWebRequest www = UnityWebRequest.Post (url, formData);
 			yield return www.SendWebRequest();
@@ -55,6 +55,7 @@ public class SELRETECAnalytics: Singleton<SELRETECAnalytics> {
 					StartCoroutine (UploadUserData ());
 				}
 			}
+			www.Dispose();
 		}
 	}
 }

@@ -31,7 +31,8 @@ public abstract class Singleton<T> : MonoBehaviour where T : Component
 
     protected virtual void Awake()
     {
-        if (instance == null)
+        // Instance may already have found this object before its own Awake ran.
+        if (instance == null || instance == this)
         {
             instance = this as T;
             DontDestroyOnLoad(gameObject);

@@ -40,7 +40,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         HttpRequestMessage request;
         public bool isNetworkError { get; private set; }
@@ -72,6 +72,8 @@ namespace UnityEngine.Networking
             }
             return new UnityWebRequestAsyncOperation();
         }
+
+        public void Dispose() => request.Dispose();
     }
 }
 

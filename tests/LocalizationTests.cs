@@ -55,12 +55,35 @@ public class LocalizationTests : SceneTest
     }
 
     [Fact]
-    public void AKeyFoundNowhereLogsTheErrorAndAnswersNull()
+    public void AKeyFoundNowhereLogsTheErrorAndAnswersNullOrTheNormalFont()
     {
         Assert.Null(LocalizationManager.Instance.GetTextData("missing"));
         Assert.Null(LocalizationManager.Instance.GetImageData("missing"));
         Assert.Contains("Error: LocalizationManager LocalizationTextData key missing not found", output.ToString());
         Assert.Contains("Error: LocalizationManager LocalizationImageData key missing not found", output.ToString());
+
+        Assert.Same(scene.common.commonFont, LocalizationManager.Instance.GetFontForTextDataKey("missing"));
+        LocalizationManager.Instance.commonLocalizationData = null;
+        Assert.Same(scene.language.commonFont, LocalizationManager.Instance.GetFontForTextDataKey("missing"));
+    }
+
+    [Fact]
+    public void AManagerFoundByAnEarlierTextBeforeItsAwakeStays()
+    {
+        Host.Unload();
+        var root = new GameObject("Scene");
+        root.SetActive(false);
+        var text = new GameObject("Title", typeof(RectTransform), typeof(Text));
+        text.transform.SetParent(root.transform);
+        text.AddComponent<LocalizeText>().key = "title";
+        var managerObject = new GameObject("LocalizationManager");
+        managerObject.transform.SetParent(root.transform);
+        LocalizationManager manager = managerObject.AddComponent<LocalizationManager>();
+        manager.localizationData = scene.language;
+
+        root.SetActive(true);
+        Assert.True(manager);
+        Assert.Same(manager, LocalizationManager.Instance);
     }
 
     [Fact]

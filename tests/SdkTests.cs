@@ -2,7 +2,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using GoogleMobileAds.Mediation;
 using UnityEngine;
@@ -59,8 +62,17 @@ public class SdkTests : SceneTest
     }
 
     [Fact]
-    public void UserDataIsPostedAndAnHttpErrorStopsTheQueue()
+    public void UserDataIsPostedOverTlsAndAnHttpErrorStopsTheQueue()
     {
+        // The proxy opens the tunnel and ends TLS itself, with a certificate the test trusts.
+        var certificateRequest = new CertificateRequest("CN=selretec.example", RSA.Create(2048), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+        var names = new SubjectAlternativeNameBuilder();
+        names.AddDnsName("selretec.example");
+        certificateRequest.CertificateExtensions.Add(names.Build());
+        using X509Certificate2 certificate = certificateRequest.CreateSelfSigned(System.DateTimeOffset.Now.AddDays(-1), System.DateTimeOffset.Now.AddDays(1));
+        using var trusted = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+        trusted.Open(OpenFlags.ReadWrite);
+        trusted.Add(X509CertificateLoader.LoadCertificate(certificate.RawData));
         var proxy = new TcpListener(IPAddress.Loopback, 0);
         proxy.Start();
         var received = new List<string>();
@@ -72,6 +84,11 @@ public class SdkTests : SceneTest
                 using TcpClient client = await proxy.AcceptTcpClientAsync();
                 var reader = new StreamReader(client.GetStream());
                 string request = "", line;
+                while ((line = reader.ReadLine()) != "") request += line + "\n";
+                client.GetStream().Write("HTTP/1.1 200 OK\r\nContent-Length: 0\r\n\r\n"u8);
+                using var tls = new SslStream(client.GetStream());
+                tls.AuthenticateAsServer(certificate);
+                reader = new StreamReader(tls);
                 int length = 0;
                 while ((line = reader.ReadLine()) != "")
                 {
@@ -81,7 +98,7 @@ public class SdkTests : SceneTest
                 var body = new char[length];
                 reader.ReadBlock(body, 0, length);
                 lock (received) received.Add(request + new string(body));
-                client.GetStream().Write(System.Text.Encoding.ASCII.GetBytes($"HTTP/1.1 {status} X\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+                tls.Write(System.Text.Encoding.ASCII.GetBytes($"HTTP/1.1 {status} X\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
             }
         });
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)proxy.LocalEndpoint).Port);
@@ -89,7 +106,8 @@ public class SdkTests : SceneTest
         {
             SELRETECAnalytics.Instance.SendUserData();
             Assert.Single(received);
-            Assert.StartsWith("POST http://selretec.example/selretec/analytics_userdata.php", received[0]);
+            Assert.StartsWith("CONNECT selretec.example:443", received[0]);
+            Assert.Contains("POST /selretec/analytics_userdata.php", received[0]);
             Assert.Contains("name=\"UserID\"\r\n\r\n" + SystemInfo.deviceUniqueIdentifier + "\r\n", received[0]);
             Assert.Contains("name=\"AppID\"\r\n\r\n" + Application.identifier + "\r\n", received[0]);
             Assert.Contains("name=\"AppVersion\"\r\n\r\n" + Application.version + "\r\n", received[0]);
@@ -107,6 +125,7 @@ public class SdkTests : SceneTest
         {
             HttpClient.DefaultProxy = new WebProxy();
             proxy.Stop();
+            trusted.Remove(certificate);
         }
     }
 

@@ -41,4 +41,27 @@ public class SoundTests : SceneTest
         Assert.All(scene.music.audioSources, s => Assert.True(s.mute));
         Assert.Null(scene.music.audioSources[0].clip);
     }
+
+    class ReadsMusicManagerOnAwake : MonoBehaviour
+    {
+        void Awake() => Assert.NotNull(MusicManager.Instance);
+    }
+
+    [Fact]
+    public void AManagerReadByAnEarlierObjectBeforeItsAwakeStays()
+    {
+        Host.Unload();
+        var root = new GameObject("Scene");
+        root.SetActive(false);
+        var reader = new GameObject("Reader");
+        reader.transform.SetParent(root.transform);
+        reader.AddComponent<ReadsMusicManagerOnAwake>();
+        var music = new GameObject("MusicManager");
+        music.transform.SetParent(root.transform);
+        music.AddComponent<MusicManager>();
+
+        root.SetActive(true);
+        Assert.True(music);
+        Assert.Same(music, MusicManager.Instance.gameObject);
+    }
 }
