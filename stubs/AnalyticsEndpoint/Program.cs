@@ -34,7 +34,7 @@ builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, 8
         {
             ReadResult read = await input.ReadAsync();
             var reader = new SequenceReader<byte>(read.Buffer);
-            if (reader.TryReadTo(out ReadOnlySequence<byte> head, "\r\n\r\n"u8))
+            if (reader.TryReadTo(out ReadOnlySequence<byte> _, "\r\n\r\n"u8))
             {
                 input.AdvanceTo(reader.Position);
                 break;
