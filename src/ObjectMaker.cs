@@ -109,19 +109,17 @@ public class ObjectMaker : MonoBehaviour {
 			objectValues.Add (value);
 
 			// Create button
-			RectTransform buttonS = part.partButton.GetComponent<RectTransform>();
-			GameObject button = Instantiate(part.partButton, buttonS.position, Quaternion.identity);
+			RectTransform buttonRectTransform = part.partButton.GetComponent<RectTransform>();
+			GameObject button = Instantiate(part.partButton, buttonRectTransform.position, Quaternion.identity);
 
 			button.transform.SetParent(buttonArea.transform);
 
-			Vector2 anchorMin = new Vector2(buttonWidth * i, buttonS.anchorMin.y);
-			Vector2 anchorMax = new Vector2(buttonWidth * (i + 1), buttonS.anchorMax.y);
+			Vector2 anchorMin = new Vector2(buttonWidth * i, buttonRectTransform.anchorMin.y);
+			Vector2 anchorMax = new Vector2(buttonWidth * (i + 1), buttonRectTransform.anchorMax.y);
 
 			button.GetComponent<RectTransform>().anchorMin = anchorMin;
 			button.GetComponent<RectTransform>().anchorMax = anchorMax;
 			button.GetComponent<RectTransform>().localScale = new Vector3(0.9f, 0.9f, 1);
-
-			ResetObjectTransform(button);
 
 			ResetObjectTransform(button);
 
@@ -146,8 +144,6 @@ public class ObjectMaker : MonoBehaviour {
 		// Slider creation
 		float sizeToPositionMultiplier = 1f / maxSliders;
 
-		int sliderI = 0;
-
 		for(int j = 0; j < sliderNames.Length; j++) {
 			RectTransform sliderRectTransform = sliderObject.GetComponent<RectTransform>();
 
@@ -157,8 +153,8 @@ public class ObjectMaker : MonoBehaviour {
 
 			// Slider 0 sits at the top: with 6 sliders it spans 5/6 to 1, and the last spans 0 to
 			// 1/6.
-			Vector2 anchorMin = new Vector2(sliderRectTransform.anchorMin.x, sizeToPositionMultiplier * (maxSliders - sliderI - 1));
-			Vector2 anchorMax = new Vector2(sliderRectTransform.anchorMax.x, sizeToPositionMultiplier * (maxSliders - sliderI));
+			Vector2 anchorMin = new Vector2(sliderRectTransform.anchorMin.x, sizeToPositionMultiplier * (maxSliders - j - 1));
+			Vector2 anchorMax = new Vector2(sliderRectTransform.anchorMax.x, sizeToPositionMultiplier * (maxSliders - j));
 
 			slider.GetComponent<RectTransform>().anchorMin = anchorMin;
 			slider.GetComponent<RectTransform>().anchorMax = anchorMax;
@@ -166,10 +162,9 @@ public class ObjectMaker : MonoBehaviour {
 			slider.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
 			// Set slider name
-			slider.GetComponentInChildren<Text>().text = sliderNames[sliderI];
+			slider.GetComponentInChildren<Text>().text = sliderNames[j];
 
 			sliders.Add(slider);
-			sliderI++;
 		}
 	}
 
@@ -204,13 +199,10 @@ public class ObjectMaker : MonoBehaviour {
 		if(selectedButton > -1) {
 			ObjectMakerPart part = objectPart[selectedButton];
 
-			int sliderI = 0;
-
 			for(int j = 0; j < part.partSliders.Length; j++) {
 				if(part.partSliders[j]) {
 					// Hidden sliders are skipped so their stale values never overwrite the part.
 					PerformObjectMakerSliderAction(j);
-					sliderI++;
 				}
 			}
 
@@ -233,12 +225,12 @@ public class ObjectMaker : MonoBehaviour {
                 GameObject sprite = objectSprites[i];
 				Vector3 pos = sprite.GetComponent<Transform>().localPosition;
 
-                ObjectMakerPart slider = objectPart[i];
+                ObjectMakerPart part = objectPart[i];
 
 				// bodyRelativePosition holds (minX, minY, maxX, maxY); with x=-1, z=1 and width
 				// 0.5 the sprite sits at x 0.
-				pos.x = (slider.bodyRelativePosition.z - slider.bodyRelativePosition.x) * width + slider.bodyRelativePosition.x;
-				pos.y = (slider.bodyRelativePosition.w - slider.bodyRelativePosition.y) * height + slider.bodyRelativePosition.y;
+				pos.x = (part.bodyRelativePosition.z - part.bodyRelativePosition.x) * width + part.bodyRelativePosition.x;
+				pos.y = (part.bodyRelativePosition.w - part.bodyRelativePosition.y) * height + part.bodyRelativePosition.y;
 				
 				sprite.GetComponent<Transform>().localPosition = pos;
 			}
@@ -446,8 +438,7 @@ public class ObjectMaker : MonoBehaviour {
 			ObjectMakerPart part = objectPart[i];
 			ObjectSliderValues value = objectValues[i];
 
-			// Index 3 is SliderType.ColorGroup.
-			value.sliderValues[3] = colorGroupSliderValue;
+			value.sliderValues[(int)SliderType.ColorGroup] = colorGroupSliderValue;
 
             int colorGroupIndex = (int)Mathf.Floor(colorGroupSliderValue * colorGroups.colorGroups.Length);
             colorGroupIndex = Mathf.Min(colorGroupIndex, colorGroups.colorGroups.Length - 1);
