@@ -51,9 +51,8 @@ public class LocalizationManager : Singleton<LocalizationManager>
 
     public Font GetFontForTextDataKey (string key)
     {
-        LocalizationTextData textData = null;
         // Unlike GetTextData, this needs localizationData to be set.
-        textData = GetTextDataFromDataObject(key, localizationData.textData);
+        LocalizationTextData textData = GetTextDataFromDataObject(key, localizationData.textData);
         if (textData == null && commonLocalizationData != null)
         {
             textData = GetTextDataFromDataObject(key, commonLocalizationData.textData);
@@ -84,8 +83,7 @@ public class LocalizationManager : Singleton<LocalizationManager>
     }
     public LocalizationButtonData GetButtonData(string key)
     {
-        LocalizationButtonData buttonData = null;
-        buttonData = GetButtonDataFromDataObject(key, localizationData.buttonData);
+        LocalizationButtonData buttonData = GetButtonDataFromDataObject(key, localizationData.buttonData);
         if (buttonData == null && commonLocalizationData != null)
         {
             buttonData = GetButtonDataFromDataObject(key, commonLocalizationData.buttonData);
@@ -131,26 +129,26 @@ public class LocalizationManager : Singleton<LocalizationManager>
     /// The sprite arrays are chosen by the entry's button type, so each must hold at least which +
     /// 1 sprites.
     /// </summary>
-    public Sprite GetButtonSpriteFromDataObject(string key, LocalizationData buttonData, int which)
+    public Sprite GetButtonSpriteFromDataObject(string key, LocalizationData dataObject, int which)
     {
         Sprite returnSprite = null;
-        for (int i = 0; i < buttonData.buttonData.Length; i++)
+        for (int i = 0; i < dataObject.buttonData.Length; i++)
         {
-            if (buttonData.buttonData[i].key == key)
+            if (dataObject.buttonData[i].key == key)
             {
-                switch (buttonData.buttonData[i].buttonType)
+                switch (dataObject.buttonData[i].buttonType)
                 {
                     case LocalizationButtonData.ButtonType.Special:
-                        returnSprite = buttonData.specialButton[which];
+                        returnSprite = dataObject.specialButton[which];
                         break;
                     case LocalizationButtonData.ButtonType.Square:
-                        returnSprite = buttonData.squareButton[which];
+                        returnSprite = dataObject.squareButton[which];
                         break;
                     case LocalizationButtonData.ButtonType.Round:
-                        returnSprite = buttonData.roundButton[which];
+                        returnSprite = dataObject.roundButton[which];
                         break;
                     case LocalizationButtonData.ButtonType.Empty:
-                        returnSprite = buttonData.emptyButton[which];
+                        returnSprite = dataObject.emptyButton[which];
                         break;
                 }
                 // Stops at the first matching key.
@@ -161,8 +159,7 @@ public class LocalizationManager : Singleton<LocalizationManager>
     }
     public LocalizationImageData GetImageData(string key)
     {
-        LocalizationImageData imageData = null;
-        imageData = GetImageDataFromDataObject(key, localizationData.imageData);
+        LocalizationImageData imageData = GetImageDataFromDataObject(key, localizationData.imageData);
 
         if (imageData == null && commonLocalizationData != null)
         {
