@@ -14,13 +14,13 @@ public class LocalizeButton : MonoBehaviour
             Button button = GetComponent<Button>();
             button.GetComponent<Image>().sprite = LocalizationManager.Instance.GetButtonSprite(key, 0);
             Image[] imgs = GetComponentsInChildren<Image>();
-            foreach (var b in imgs)
+            foreach (var image in imgs)
             {
                 // Only child images tagged Overlay get the second sprite; the button's own image
                 // gets the first.
-                if(b.tag == "Overlay")
+                if(image.tag == "Overlay")
                 {
-                    b.sprite = LocalizationManager.Instance.GetButtonSprite(key, 1);
+                    image.sprite = LocalizationManager.Instance.GetButtonSprite(key, 1);
                 }
             }
             button.colors = buttonData.colorBlock;

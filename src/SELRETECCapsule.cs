@@ -33,8 +33,8 @@ public class SELRETECCapsule : Singleton<SELRETECCapsule> {
 		return Ads.ShowInterstitial ();
 	}
 
-	public void ShowRewardBasedVideo(string addID){
-		Ads.ShowRewardBasedVideo (addID); 
+	public void ShowRewardBasedVideo(string adID){
+		Ads.ShowRewardBasedVideo (adID); 
 	}
 
 	/// <summary>

@@ -14,12 +14,12 @@ public class SELRETECAnalytics: Singleton<SELRETECAnalytics> {
 	public Queue<SELRETEC_Analytics_UserData> userDataQueue = new Queue<SELRETEC_Analytics_UserData> ();
 
 	public void SendUserData(){
-		SELRETEC_Analytics_UserData m_UserData = new SELRETEC_Analytics_UserData ();
-		m_UserData.userID = SystemInfo.deviceUniqueIdentifier;
-		m_UserData.appID = Application.identifier;
-		m_UserData.appVersion = Application.version;
+		SELRETEC_Analytics_UserData userData = new SELRETEC_Analytics_UserData ();
+		userData.userID = SystemInfo.deviceUniqueIdentifier;
+		userData.appID = Application.identifier;
+		userData.appVersion = Application.version;
 
-		userDataQueue.Enqueue (m_UserData);
+		userDataQueue.Enqueue (userData);
 		// Each call starts its own run, so several uploads can be in flight at once.
 		StartCoroutine (UploadUserData ());
 	}
@@ -32,12 +32,12 @@ public class SELRETECAnalytics: Singleton<SELRETECAnalytics> {
 
 		if (userDataQueue.Count > 0) {
 
-			SELRETEC_Analytics_UserData m_UserData = userDataQueue.Dequeue ();
+			SELRETEC_Analytics_UserData userData = userDataQueue.Dequeue ();
 
 			List<IMultipartFormSection> formData = new List<IMultipartFormSection>();
-			formData.Add(new MultipartFormDataSection("UserID", m_UserData.userID));
-			formData.Add(new MultipartFormDataSection("AppID", m_UserData.appID));
-			formData.Add(new MultipartFormDataSection("AppVersion", m_UserData.appVersion));
+			formData.Add(new MultipartFormDataSection("UserID", userData.userID));
+			formData.Add(new MultipartFormDataSection("AppID", userData.appID));
+			formData.Add(new MultipartFormDataSection("AppVersion", userData.appVersion));
 
 			string url="https://selretec.example/selretec/analytics_userdata.php";
 
