@@ -42,7 +42,7 @@ public class CommonFunctions : Singleton<CommonFunctions>
         // Copies the material so the tint affects only this image and not every image sharing the
         // original material.
         Material newMat = new Material(image.material);
-        Singleton<CommonFunctions>.Instance.TintMaterial(newMat, colors);
+        Instance.TintMaterial(newMat, colors);
 
         //  Replace image material
         image.material = newMat;
@@ -73,16 +73,16 @@ public class CommonFunctions : Singleton<CommonFunctions>
         Debug.LogFormat("Screen width {0} x Screen height {1}", Screen.width, Screen.height);
         // Width over height, so portrait screens give values below 1, e.g. 1080 / 2340 is about
         // 0.46.
-        float aspect = (float)Screen.width / (float)Screen.height;
+        float aspect = (float)Screen.width / Screen.height;
         
-        Debug.LogFormat("IsTallDevice() {0}/{1} = {2}", (float)Screen.width, (float)Screen.height, (float)Screen.width / (float)Screen.height);
+        Debug.LogFormat("IsTallDevice() {0}/{1} = {2}", (float)Screen.width, (float)Screen.height, aspect);
         // Narrower than about 9:16 (1080 / 1920 = 0.5625) counts as tall.
         return aspect < 0.56f;
     }
 
     public bool IsWideDevice()
     {
-        float aspect = (float)Screen.width / (float)Screen.height;
+        float aspect = (float)Screen.width / Screen.height;
 
         // Either a moderately wide ratio at 1024 pixels or more across, or any ratio of 0.74 and
         // up; 768 / 1024 = 0.75 qualifies at any width.

@@ -28,7 +28,7 @@ public class MusicManager : MonoBehaviourSingleton<MusicManager>
 
     }
     // Use this for initialization
-    public new void Start()
+    public void Start()
     {   
     }
 
