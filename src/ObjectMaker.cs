@@ -460,10 +460,10 @@ public class ObjectMaker : MonoBehaviour {
                 }
 			}
 
-			// Random.value can return 1, which floors to colors.Length, so the index is capped.
-			Color colorRed = colors[Mathf.Min((int)Mathf.Floor(value.sliderValues[(int)SliderType.Color1] * colors.Length), colors.Length - 1)];
-			Color colorGreen = colors[Mathf.Min((int)Mathf.Floor(value.sliderValues[(int)SliderType.Color2] * colors.Length), colors.Length - 1)];
-			Color colorBlue = colors[Mathf.Min((int)Mathf.Floor(value.sliderValues[(int)SliderType.Color3] * colors.Length), colors.Length - 1)];
+			// Random.value can return 1, so the index is capped the way the sliders' are.
+			Color colorRed = colors[(int)Mathf.Floor(GetValueFromSliderWithLimit(value.sliderValues[(int)SliderType.Color1], 0, colors.Length, colors.Length - 1))];
+			Color colorGreen = colors[(int)Mathf.Floor(GetValueFromSliderWithLimit(value.sliderValues[(int)SliderType.Color2], 0, colors.Length, colors.Length - 1))];
+			Color colorBlue = colors[(int)Mathf.Floor(GetValueFromSliderWithLimit(value.sliderValues[(int)SliderType.Color3], 0, colors.Length, colors.Length - 1))];
 
 			// Parts with their own colour group keep it; their slider values are still overwritten
 			// above.
